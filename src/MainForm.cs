@@ -1,0 +1,784 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Configuration;
+
+using Google.Apis.Auth.OAuth2;
+using Google.Apis.AnalyticsReporting.v4;
+using Google.Apis.AnalyticsReporting.v4.Data;
+using Google.Apis.Util.Store;
+using Google.Apis.Services;
+
+using Newtonsoft.Json;
+using Excel = Microsoft.Office.Interop.Excel;
+using System.Drawing;
+
+namespace EmailReportForGA
+{
+    public partial class MainForm : Form
+    {
+        private string outputFilePath = @".\結果.txt";
+        /*
+         * StartDateTimePicker...カレンダーで指定された開始日を表示
+         * EndDateTimePicker...カレンダーで指定された終了日を表示
+         * StartLabel...開始日を入力してください
+         * EndLLabel...終了日を入力してください
+         * TargetUrlComboBox...対象URLを選択
+         * TargetChannelComboBox...対象チャネルを選択
+         * MessageLabel...現在の処理をメッセージ表示
+         * ConnectLabel...開始日～終了日
+         * ExecuteButton...開始ボタン
+         * CloseButton...終了ボタン
+         * TxtViewerRadioButton...結果をテキストで開くモード
+         * ExcelViewerRadioButton...結果をExcelで開くモード
+         */
+        private Color ExecuteButtonColor;
+        private Color CloseButtonColor;
+
+        private string googleProjectFilePath = "";
+
+        private AboutForm _aboutForm = null;
+
+        public MainForm()
+        {
+            InitializeComponent();
+
+            /*
+             * 設定ファイル読込
+             * カレンダーの初期値
+             */
+            
+            #region 【config checker】
+            var configName = Path.GetFileName(Assembly.GetEntryAssembly().Location) + ".config";
+
+            // The config name is relative, so this checks the current working directory, not the
+            // exe's directory.
+            if (!File.Exists(configName))
+            {
+                MessageBox.Show(configName + "が存在しません。\r\n最新のファイルをvectorからダウンロードし直してください。\r\n" +
+                                "処理を終了します。\r\n\r\n",
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                Environment.Exit(0);
+            }
+
+            var listConfig = new List<string>()
+            {
+                "ViewId",
+                "Domain",
+                "FilteringURLs",
+                "FilteringChannel"
+            };
+
+            // Each required appSettings key must exist, though it may be empty. A missing key ends
+            // the program before any filter is parsed.
+            foreach (var data in listConfig)
+            {
+                //config内にkeyが存在するか
+                var value = ConfigurationManager.AppSettings[data];
+                if (value == null)
+                {
+                    MessageBox.Show(configName + "に" + data + "が存在しません。\r\n最新のファイルをvectorからダウンロードし、設定内容を移行してください。\r\n" +
+                                    "処理を終了します。\r\n\r\n",
+                                    "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                    Environment.Exit(0);
+                }
+            }
+
+            try
+            {
+                #region 【フィルター取込】
+
+                Dictionary<string, string> dicFilteringURLs = new Dictionary<string, string>();
+
+                // Passing false suppresses the duplicate-name and missing-key dialogs, so
+                // duplicate names are silently dropped and the first entry wins.
+                dicFilteringURLs = changeConfigToDictionary("FilteringURLs", false);
+
+                foreach (var name in dicFilteringURLs.Keys)
+                {
+                    TargetUrlComboBox.Items.Add(name);
+                }
+                // Index 0 requires at least one entry. An empty or unparsable FilteringURLs list
+                // throws here and lands in the catch below, which exits the program.
+                TargetUrlComboBox.SelectedIndex = 0;
+
+                dicFilteringURLs.Clear();
+
+                //フィルター取込
+                Dictionary<string, string> dicFilteringChannel = new Dictionary<string, string>();
+
+                dicFilteringChannel = changeConfigToDictionary("FilteringChannel", false);
+
+                foreach (var name in dicFilteringChannel.Keys)
+                {
+                    TargetChannelComboBox.Items.Add(name);
+                }
+                TargetChannelComboBox.SelectedIndex = 0;
+
+                dicFilteringChannel.Clear();
+
+                #endregion
+            }
+            catch (Exception c)
+            {
+                configName = Path.GetFileName(Assembly.GetEntryAssembly().Location) + ".config";
+                var cmsg = c.ToString();
+                // Only the first line of the exception text is shown, which is the type and
+                // message without the stack trace.
+                var cmesa = cmsg.Split(new[] { Environment.NewLine }, StringSplitOptions.None).FirstOrDefault();
+
+                MessageBox.Show(configName + "が存在しないか、内容が古いです。\r\n" +
+                                "最新のファイルをvectorからダウンロードし、設定内容を移行してください。\r\n" +
+                                "処理を終了します。\r\n\r\n" +
+                                cmesa,
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                Environment.Exit(0);
+            }
+            #endregion
+
+            // The default end date is yesterday, so the range never includes the current, partial
+            // day.
+            EndDateTimePicker.Value = DateTime.Today.AddDays(-1);
+            // Start is one month before the end date plus one day, so the range spans one calendar
+            // month. Example: with today 2024-03-16, end is 03-15 and start is 02-16.
+            StartDateTimePicker.Value = EndDateTimePicker.Value.AddMonths(-1).AddDays(1);
+
+            #region 【前回設定された情報】
+            // These saved indices are applied after the combo boxes are filled. An index past the
+            // item count makes the setter throw, and this line is outside the try block above.
+            TargetUrlComboBox.SelectedIndex = Properties.Settings.Default.TargetUrlSetting;
+            TargetChannelComboBox.SelectedIndex = Properties.Settings.Default.TargetChannelSetting;
+
+            if (Properties.Settings.Default.ViewerSetting == TxtViewerRadioButton.Name)
+            {
+                TxtViewerRadioButton.Checked = true;
+                ExcelViewerRadioButton.Checked = false;
+            }
+            else
+            {
+                TxtViewerRadioButton.Checked = false;
+                ExcelViewerRadioButton.Checked = true;
+            }
+
+            #region 【オプション設定権利整理コード】
+            // This keeps exactly one sort order flag set. If neither is set, page views wins; if
+            // both are set, users is cleared. getReportRequest reads only the page view flag to
+            // choose its first OrderBy.
+            if (!Properties.Settings.Default.OrderByPvSetting && !Properties.Settings.Default.OrderByUsersSetting)
+            {
+                Properties.Settings.Default.OrderByPvSetting = true;
+            }
+            else if (Properties.Settings.Default.OrderByPvSetting && Properties.Settings.Default.OrderByUsersSetting)
+            {
+                Properties.Settings.Default.OrderByUsersSetting = false;
+            }
+            #endregion
+
+            // The normalized flags are saved so the option dialog sees the same single choice.
+            Properties.Settings.Default.Save();
+            #endregion
+
+            updateMessageLabel("「" + this.ExecuteButton.Text + "」ボタンを押してください。", Color.Black);
+
+            // The designer colors are captured here so that hover handlers and changeMode can
+            // restore them after turning the buttons gold or gray.
+            this.ExecuteButtonColor = this.ExecuteButton.BackColor;
+            this.CloseButtonColor = this.CloseButton.BackColor;
+
+            // Equal minimum and maximum sizes fix the window size at its designed size.
+            this.MaximumSize = this.Size;//最大サイズを現在のウィンドウサイズに指定
+            this.MinimumSize = this.Size;//最小サイズを現在のウィンドウサイズに指定
+            this.MaximizeBox = !MaximizeBox;//最大化ボックスを無効化
+            this.MinimizeBox = !MinimizeBox;//最小化ボックスを無効化
+
+            #region 【バックグラウンド】
+            // This local form is never shown. The tray Help item goes through openAboutForm, which
+            // keeps its own single instance.
+            AboutForm AboutForm = new AboutForm();
+            AboutForm.ShowInTaskbar = false;
+            notifyIcon.ContextMenu = new ContextMenu(new[] {
+                    new MenuItem("ヘルプ", (s, e) => {
+                    openAboutForm();
+                    }),
+    
+                    new MenuItem("-", (s, e) => {
+                        new ToolStripSeparator();
+                    }),
+                    new MenuItem("終了", (s, e) => {
+                    Application.Exit();
+                    })
+            });
+            #endregion
+
+            #region 【ファイル存在確認】
+            string 現在のディレクトリ = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            // Exactly one *.json file must sit beside the executable. Zero or several end the
+            // program, and only the file name is kept, so later use resolves it against the
+            // working directory.
+            var jsonFiles = Directory.GetFileSystemEntries(現在のディレクトリ, "*.json");
+
+            if (jsonFiles.Length == 0)
+            {
+                MessageBox.Show("exeと同じディレクトリにjsonファイルを配置してください。" +
+                                "\r\njsonファイルはreamdme.txtに記載のURLから手順を確認し、ダウンロードしてください。",
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                Environment.Exit(0);
+            }
+            else if (2 <= jsonFiles.Length)
+            {
+                MessageBox.Show("exeと同じディレクトリにjsonファイルは一つのみ配置してください。",
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                Environment.Exit(0);
+            }
+
+            // Only the file name is stored, not the full path.
+            googleProjectFilePath = Path.GetFileName(jsonFiles[0]);
+            #endregion
+        }
+
+
+        /// <summary>
+        /// ファイルが開かれていないかチェック
+        /// </summary>
+        private bool IsFileLocked(string path)
+        {
+            FileStream fileStream = null;
+
+            if (!File.Exists(path))
+            {
+                return false;
+            }
+
+            // The file is opened with FileShare.None, so any other open handle makes the
+            // constructor throw, which is reported as locked. A missing file counts as not locked.
+            try
+            {
+                fileStream = new FileStream(path, FileMode.Open,
+                                           FileAccess.ReadWrite, FileShare.None);
+            }
+            catch
+            {
+                return true;
+            }
+            finally
+            {
+                if (fileStream != null)
+                {
+                    fileStream.Close();
+                }
+            }
+            return false;
+        }
+
+        private String getWebUpdateDate(String url)
+        {
+            Uri domain = new Uri(url);
+            HttpWebRequest web = (HttpWebRequest)WebRequest.Create(domain);
+            HttpWebResponse res = null;
+
+            string lastMod = "";
+
+            try
+            {
+                res = (HttpWebResponse)web.GetResponse();
+
+                #region 【最終更新年月日をlastMod】
+                // The Last-Modified header is parsed with the current culture and reduced to a
+                // date. A missing header makes Parse throw, which ends in the same error path as a
+                // failed request.
+                lastMod = DateTime.Parse(res.Headers["Last-Modified"]).ToString("yyyy/MM/dd");
+                #endregion
+            }
+            catch (Exception res_catch)
+            {
+                MessageBox.Show("更新日付を取得できません。\r\n" +
+                                url + "処理を終了します。 \r\n\r\n" + res_catch,
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // On failure the controls are re-enabled before null is returned, so callers must
+                // treat null as already handled.
+                changeMode(true);
+
+                return null;
+            }
+            finally
+            {
+                if (res != null) res.Close();
+            }
+            return lastMod;
+        }
+        private ReportRequest getReportRequest(String viewId, DateRange dateRange,
+                                               Dictionary<string, string> dicLangConfig,
+                                               Dictionary<string, string> dicChannelConfig,
+                                               bool PageTitleFlg, 
+                                               List<OutMetric> MetricsList, int pageSize)
+        {
+            List<Dimension> dimensions = new List<Dimension>();
+
+            #region 【Dimensions】
+            //ディメンション
+            dimensions.Add(
+                new Dimension { Name = "ga:pagePath" }
+                );
+
+            if (PageTitleFlg)
+            {
+                dimensions.Add(
+                    new Dimension { Name = "ga:pageTitle" }
+                    );
+            }
+            #endregion
+
+            #region 【Dimensions Filter】
+            var dimensionFilterClause = new DimensionFilterClause();
+            var filters = new List<DimensionFilterClause>();
+
+            // The selected combo text is the dictionary key, so the combo items and this
+            // dictionary must come from the same config list.
+            var filteringURLs = dicLangConfig[this.TargetUrlComboBox.SelectedItem.ToString()];
+
+            // An empty channel value means no channel restriction. Otherwise a second clause is
+            // added, and separate clauses are combined with AND by the reporting API.
+            if (dicChannelConfig[this.TargetChannelComboBox.SelectedItem.ToString()] == "")
+            {
+                filters.Add(
+                    new DimensionFilterClause
+                    {
+                        Filters = new List<DimensionFilter>
+                        {
+                            new DimensionFilter { DimensionName = "ga:pagePath", Operator__ = "REGEXP",
+                                  Expressions = new List<string> { filteringURLs } }
+                          } //ここに設定する(AND条件)
+                    }
+                    );
+            }
+            else
+            {
+                filters.Add(
+                    new DimensionFilterClause
+                    {
+                        Filters = new List<DimensionFilter>
+                        {
+                            new DimensionFilter { DimensionName = "ga:pagePath", Operator__ = "REGEXP",
+                                  Expressions = new List<string> { filteringURLs } }
+                          } //ここに設定する(AND条件)
+                    }
+                    );
+
+                filters.Add(
+                    new DimensionFilterClause
+                    {
+                        Filters = new List<DimensionFilter>
+                        {
+                            new DimensionFilter { DimensionName = "ga:channelGrouping", Operator__ = "EXACT", 
+                                            Expressions = new List<string> { dicChannelConfig[this.TargetChannelComboBox.SelectedItem.ToString()] } }
+                          } //ここに設定する(AND条件)
+                    }
+                    );
+            }
+
+            #endregion
+
+            #region 【メトリックス】
+            //メトリクス
+            var metricsList = new List<Metric>();
+
+            for (int i = 0; i < MetricsList.Count; i++)
+            {
+                metricsList.Add(
+                    new Metric { Expression = MetricsList[i].Metric }
+                    );
+            }
+
+            #endregion
+
+            #region 【メトリックスフィルター】
+            //メトリクスフィルタ
+            var metricFilterClause = new List<MetricFilterClause>();
+
+            // Rows with zero page views are always excluded, whichever metrics are requested.
+            metricFilterClause.Add(
+                new MetricFilterClause
+                {
+                    Filters = new List<MetricFilter>
+                    {
+						 new MetricFilter {MetricName = "ga:pageviews", Operator__ = "GREATER_THAN",
+                                           ComparisonValue = "0"}
+				    } //ここに設定する(AND条件)
+                }
+                );
+
+            #endregion
+
+            #region 【並び順】
+            //並び替え
+            var orderBys = new List<OrderBy>();
+
+            if (Properties.Settings.Default.OrderByPvSetting)
+            {
+                orderBys.Add(
+                    new OrderBy { FieldName = "ga:pageviews" , SortOrder = "DESCENDING" }
+                    );
+            }
+            else
+            {
+                orderBys.Add(
+                    new OrderBy { FieldName = "ga:users", SortOrder = "DESCENDING" }
+                    );
+            }
+            // Page path is a fixed secondary sort key, so rows that tie on the primary metric come
+            // back in a stable order.
+            orderBys.Add(
+                    new OrderBy { FieldName = "ga:pagePath", SortOrder = "DESCENDING" }
+                    );
+            #endregion
+
+            #region 【Google Analyticsにリクエスト生成】
+            // Create the ReportRequest object.
+            var reportRequest = new ReportRequest
+            {
+                DateRanges = new List<DateRange> { dateRange },
+                Dimensions = dimensions,
+                Metrics = metricsList,
+                DimensionFilterClauses = filters,
+                MetricFilterClauses = metricFilterClause,
+                OrderBys = orderBys,
+                ViewId = viewId,
+                PageSize = pageSize
+            };
+            #endregion
+
+            return reportRequest;
+        }
+
+        /// <summary>
+        /// This requests titles for a single exact page path and returns the title from the first
+        /// row, which is the one with the most page views. It returns a marker string when no rows
+        /// match.
+        /// </summary>
+        private String getPageTitle(string viewId, 
+                                    DateRange dateRange,
+									AnalyticsReportingService reportingService,
+                                    string dimensionsPagePath)
+        {
+            String pageTitle = "";
+
+            #region 【ディメンション設定】
+            var dimensions = new List<Dimension>
+            {
+                new Dimension { Name = "ga:pagePath" },
+                new Dimension { Name = "ga:pageTitle" },
+            };
+            #endregion
+
+            #region 【フィルタ設定】
+            var dimensionFilterClause = new DimensionFilterClause();
+
+            var dimensionFilter = new DimensionFilter
+            {
+                DimensionName = "ga:pagePath",
+                Operator__ = "EXACT",
+                Expressions = new List<string> { dimensionsPagePath }
+            };
+
+            dimensionFilterClause.Filters = new List<DimensionFilter> {dimensionFilter};
+            #endregion
+
+            #region 【メトリックス】
+            var metricsList = new List<Metric>
+            {
+                new Metric { Expression = "ga:pageviews", Alias="PageView" }
+            };
+            #endregion
+
+            #region 【並び順】
+            var orderBys = new OrderBy
+            { FieldName = "ga:pageviews", SortOrder = "DESCENDING" };
+            #endregion
+
+            #region 【Report Request オブジェクト】
+            var reportRequest = new ReportRequest
+            {
+                DateRanges = new List<DateRange> { dateRange },
+                Dimensions = dimensions,
+                Metrics = metricsList,
+                DimensionFilterClauses = new List<DimensionFilterClause>() { dimensionFilterClause },
+                OrderBys = new List<OrderBy>() { orderBys },
+                ViewId = ConfigurationManager.AppSettings["ViewId"]
+            };
+            #endregion
+
+            #region 【リクエスト生成】
+            var getReportsRequest = new GetReportsRequest
+            {
+                ReportRequests = new List<ReportRequest> { reportRequest }
+            };
+            #endregion
+
+            var batchRequest = reportingService.Reports.BatchGet(getReportsRequest);
+
+            var response = batchRequest.Execute();
+
+            #region 【アクセス結果出力】
+            // The API leaves Rows null when nothing matches, so this null check comes before
+            // iteration.
+            if (response.Reports.First().Data.Rows == null)
+            {
+                pageTitle = "■■■ 取得エラー ■■■";
+
+                return pageTitle;
+            }
+
+            foreach(var row in response.Reports.First().Data.Rows)
+            {
+                // Index 1 matches the order of the dimensions above: path first, then title.
+                pageTitle = row.Dimensions[1];
+
+                return pageTitle;
+            }
+            #endregion
+            return pageTitle;
+        }
+
+        // ConfigからDictionaryに設定を変換
+        public static Dictionary<string, string> changeConfigToDictionary(String configName, bool errDialog)
+        {
+            Dictionary<string, string> dic = new Dictionary<string, string>();
+
+            String fileName = Path.GetFileName(Assembly.GetEntryAssembly().Location);
+
+            var jsonStr = ConfigurationManager.AppSettings[configName];
+
+            //NameをKeyに、Valueを配列に格納
+            try
+            {
+                List<TargetFiltering> targetList = JsonConvert.DeserializeObject<List<TargetFiltering>>(jsonStr);
+
+                foreach (TargetFiltering target in targetList)
+                {
+                    try
+                    {
+                        dic.Add(target.Name, target.Value);
+                    }
+                    catch (System.ArgumentException e)
+                    {
+                        if (errDialog)
+                        {
+                            MessageBox.Show(fileName + ".configに設定された" + configName + "のNameが重複しています\r\n" +
+                                            "この値は一意である必要があります。\r\n処理を終了します。",
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                            Environment.Exit(0);
+                        }
+                    }
+                }
+            }
+            catch (System.ArgumentException e)
+            {
+                if (errDialog)
+                {
+                    MessageBox.Show(fileName + ".configに" + configName + "が設定されていません。\r\n" +
+                                    "処理を終了します。",
+                                    "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                    Environment.Exit(0);
+                }
+            }
+
+            return dic;
+        }
+
+        // Dictionaryの変換した
+        public static String changeDictionaryToConfig(String configName, Dictionary<string, string> dic)
+        {
+            String fileName = Path.GetFileName(Assembly.GetEntryAssembly().Location);
+
+            var jsonStr = ConfigurationManager.AppSettings[configName];
+
+            try
+            {
+                List<TargetFiltering> targetList = JsonConvert.DeserializeObject<List<TargetFiltering>>(jsonStr);
+
+                targetList.Clear();
+                //NameをKeyに、Valueを配列に格納
+                foreach (KeyValuePair<string, string> item in dic)
+                {
+                    targetList.Add(new TargetFiltering(item.Key, item.Value));
+                }
+                jsonStr = JsonConvert.SerializeObject(targetList, Newtonsoft.Json.Formatting.Indented);
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("保存に失敗しました。\r\nファイルを別名で保存し、再度インストールしてください。\r\n",
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            return jsonStr;
+        }
+
+        /// <summary>
+        /// This keeps a single About window, creating a new one after the old one is disposed and
+        /// bringing an open one to the front.
+        /// </summary>
+        private void openAboutForm()
+        {
+            if (_aboutForm == null || _aboutForm.IsDisposed)
+                _aboutForm = new AboutForm();
+
+            if (!_aboutForm.Visible)
+            {
+                _aboutForm.Show();
+            }
+            else
+            {
+                _aboutForm.Activate();
+            }
+        }
+
+        /// <summary>
+        /// true enables input and restores the normal look; false disables every control and grays
+        /// the buttons while a request runs.
+        /// </summary>
+        private void changeMode(Boolean mode)
+        {
+            this.StartDateTimePicker.Enabled = mode;
+            this.EndDateTimePicker.Enabled = mode;
+            this.TargetUrlComboBox.Enabled = mode;
+            this.TargetChannelComboBox.Enabled = mode;
+            this.TxtViewerRadioButton.Enabled = mode;
+            this.ExcelViewerRadioButton.Enabled = mode;
+            this.ExecuteButton.Enabled = mode;
+            this.CloseButton.Enabled = mode;
+
+            if (mode)
+            {
+                Cursor.Current = Cursors.Default;
+                this.TargetUrlComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+                this.TargetChannelComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+                this.ExecuteButton.BackColor = this.ExecuteButtonColor;
+                this.CloseButton.BackColor = this.CloseButtonColor;
+            }
+            else
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                // While busy the combo boxes switch to DropDown style, and mode true restores
+                // DropDownList so users cannot type filter names that are not dictionary keys.
+                this.TargetUrlComboBox.DropDownStyle = ComboBoxStyle.DropDown;
+                this.TargetChannelComboBox.DropDownStyle = ComboBoxStyle.DropDown;
+                this.ExecuteButton.BackColor = Color.Gray;
+                this.CloseButton.BackColor = Color.Gray;
+            }
+
+            // Refresh repaints now, because the work that follows runs on the UI thread and would
+            // otherwise delay the repaint.
+            this.Refresh();
+        }
+
+        private void CloseButton_Click(object sender, EventArgs e)
+        {
+            Application.Exit();
+        }
+
+        private void TargetComboBox_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            // Owner-draw calls can arrive with index -1 for an empty edit area. There is no item
+            // to draw then.
+            if (e.Index < 0) return;
+
+            e.DrawBackground();
+
+            // White text is used on the highlighted background of a selected item, and black
+            // otherwise.
+            Brush brush =
+                ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
+                    ? Brushes.White : Brushes.Black;
+
+            ComboBox cb = (ComboBox)sender;
+            e.Graphics.DrawString(
+                cb.Items[e.Index].ToString(), e.Font, brush, e.Bounds,
+                StringFormat.GenericDefault);
+
+            e.DrawFocusRectangle();
+        }
+
+        /// <summary>
+        /// Update Message Panel.
+        /// </summary>
+        /// <param name="msg"></param>
+        private void updateMessageLabel(String msg, Color color)
+        {
+            this.MessageLabel.Text = msg;
+            this.MessageLabel.ForeColor = color;
+            this.Refresh();
+        }
+
+        //開始ボタンにオンカーソル
+        private void ExecuteButton_MouseEnter(object sender, EventArgs e)
+        {
+            this.ExecuteButton.BackColor = Color.Gold;
+            this.Refresh();
+        }
+
+        //開始ボタンにオフカーソル
+        private void ExecuteButton_MouseLeave(object sender, EventArgs e)
+        {
+            this.ExecuteButton.BackColor = this.ExecuteButtonColor;
+            this.Refresh();
+        }
+
+        //終了ボタンにオンカーソル
+        private void CloseButton_MouseEnter(object sender, EventArgs e)
+        {
+            this.CloseButton.BackColor = Color.Gold;
+            this.Refresh();
+        }
+        //終了ボタンにオフカーソル
+        private void CloseButton_MouseLeave(object sender, EventArgs e)
+        {
+            this.CloseButton.BackColor = this.CloseButtonColor;
+            this.Refresh();
+        }
+
+        private void notifyIcon_DoubleClick(object sender, EventArgs e)
+        {
+            this.Visible = true;
+            Activate();
+        }
+
+        private void 接続設定ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SettingForm form = new SettingForm();
+            form.ShowDialog();
+        }
+
+        private void オプション設定ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OptionForm form = new OptionForm();
+            form.ShowDialog();
+        }
+        private void ヘルプToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            AboutForm form = new AboutForm();
+            form.ShowDialog();
+        }
+
+        private void 終了ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            CloseButton.PerformClick();
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            SettingForm form = new SettingForm();
+            form.ShowDialog(this);
+        }
+    }
+}

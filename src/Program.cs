@@ -1,0 +1,48 @@
+using System;
+using System.Net.Mail;
+using Google.Apis.Util.Store;
+using Google.Apis.Auth.OAuth2;
+using Google.Apis.Services;
+using Google.Apis.AnalyticsReporting.v4;
+using Google.Apis.AnalyticsReporting.v4.Data;
+using Newtonsoft.Json;
+using System.Windows.Forms;
+using static System.Windows.Forms.VisualStyles.VisualStyleElement;
+
+namespace EmailReportForGA
+{
+    static class Program
+    {
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetProcessDPIAware")]
+        static extern bool SetProcessDPIAware();
+
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Both calls must run before any window is created; SetCompatibleTextRenderingDefault
+            // throws once a control exists.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+
+            // This must be attached before Application.Run. Exceptions on the UI thread then go to
+            // the console instead of the default error dialog.
+            Application.ThreadException += (sender, e) =>
+            {
+                Console.WriteLine(e.Exception.Message);
+            };
+
+            // This catches exceptions from other threads; the process still terminates afterwards.
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) =>
+            {
+                Exception ex = e.ExceptionObject as Exception;
+                Console.WriteLine(ex.Message);
+            };
+
+            Application.Run(new MainForm());
+        }
+    }
+}

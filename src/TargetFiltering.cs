@@ -1,0 +1,36 @@
+using System.Net.Mail;
+using Google.Apis.Util.Store;
+using Google.Apis.Auth.OAuth2;
+using Google.Apis.Services;
+using Google.Apis.AnalyticsReporting.v4;
+using Google.Apis.AnalyticsReporting.v4.Data;
+using Newtonsoft.Json;
+using System.Windows.Forms;
+using static System.Windows.Forms.VisualStyles.VisualStyleElement;
+
+namespace EmailReportForGA
+{
+    /// <summary>
+    /// A single name/value filter pair. Both values are stored as given, with no null or empty
+    /// check.
+    /// </summary>
+    class TargetFiltering
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public TargetFiltering(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        /// <summary>
+        /// Json.NET calls ShouldSerializeX methods by name; returning false always keeps a member
+        /// named ObsoleteSetting out of serialized output.
+        /// </summary>
+        public bool ShouldSerializeObsoleteSetting()
+        {
+            return false;
+        }
+    }
+}
