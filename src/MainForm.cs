@@ -94,21 +94,7 @@ namespace EmailReportForGA
             {
                 #region 【フィルター取込】
 
-                Dictionary<string, string> dicFilteringURLs = new Dictionary<string, string>();
-
-                // Passing false suppresses the duplicate-name and missing-key dialogs, so
-                // duplicate names are silently dropped and the first entry wins.
-                dicFilteringURLs = changeConfigToDictionary("FilteringURLs", false);
-
-                foreach (var name in dicFilteringURLs.Keys)
-                {
-                    TargetUrlComboBox.Items.Add(name);
-                }
-                // Index 0 requires at least one entry. An empty or unparsable FilteringURLs list
-                // throws here and lands in the catch below, which exits the program.
-                TargetUrlComboBox.SelectedIndex = 0;
-
-                dicFilteringURLs.Clear();
+                setTargetUrlComboBox();
 
                 //フィルター取込
                 Dictionary<string, string> dicFilteringChannel = new Dictionary<string, string>();
@@ -245,6 +231,182 @@ namespace EmailReportForGA
             #endregion
         }
 
+        // フィルター取込(起動時と接続設定の後)
+        private void setTargetUrlComboBox()
+        {
+            TargetUrlComboBox.Items.Clear();
+            Dictionary<string, string> dicFilteringURLs = new Dictionary<string, string>();
+
+            // Passing false suppresses the duplicate-name and missing-key dialogs, so
+            // duplicate names are silently dropped and the first entry wins.
+            dicFilteringURLs = changeConfigToDictionary("FilteringURLs", false);
+
+            foreach (var name in dicFilteringURLs.Keys)
+            {
+                TargetUrlComboBox.Items.Add(name);
+            }
+            // Index 0 requires at least one entry. At start an empty or unparsable FilteringURLs
+            // list throws here and lands in the constructor's catch, which exits the program.
+            TargetUrlComboBox.SelectedIndex = 0;
+
+            dicFilteringURLs.Clear();
+        }
+
+        /// <summary>
+        /// 開始ボタン: 選択された期間・フィルター・チャネルのページ統計をメモ帳かExcelに出力
+        /// </summary>
+        private void ExecuteButton_Click(object sender, EventArgs e)
+        {
+            if (TxtViewerRadioButton.Checked && IsFileLocked(outputFilePath))
+            {
+                MessageBox.Show(outputFilePath + "が開かれています。\r\nファイルを閉じてから再度実行してください。",
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            changeMode(false);
+            updateMessageLabel("Google Analyticsからデータを取得しています。", Color.Black);
+
+            // 今回の選択を次回起動時のために保存
+            Properties.Settings.Default.TargetUrlSetting = TargetUrlComboBox.SelectedIndex;
+            Properties.Settings.Default.TargetChannelSetting = TargetChannelComboBox.SelectedIndex;
+            Properties.Settings.Default.ViewerSetting = TxtViewerRadioButton.Checked ? TxtViewerRadioButton.Name : ExcelViewerRadioButton.Name;
+            Properties.Settings.Default.Save();
+
+            try
+            {
+                // 接続設定・オプション設定で保存された値を読み直す
+                ConfigurationManager.RefreshSection("appSettings");
+                var viewId = ConfigurationManager.AppSettings["ViewId"];
+                var domain = ConfigurationManager.AppSettings["Domain"];
+                var dicFilteringURLs = changeConfigToDictionary("FilteringURLs", true);
+                var dicFilteringChannel = changeConfigToDictionary("FilteringChannel", true);
+
+                // 除外タイトル: "[^A][B$][C]" を "^A", "B$", "C" に分ける
+                var exclusionTitles = new string[0];
+                var exclusionTitleConfigValue = ConfigurationManager.AppSettings["ExclusionPageTitle"];
+                if (!string.IsNullOrEmpty(exclusionTitleConfigValue))
+                {
+                    exclusionTitleConfigValue = System.Text.RegularExpressions.Regex.Unescape(exclusionTitleConfigValue.TrimStart('[').TrimEnd(']'));
+                    exclusionTitles = exclusionTitleConfigValue.Split(new[] { "][" }, StringSplitOptions.None);
+                }
+
+                // 出力項目(オプション設定の順)
+                var metrics = new List<OutMetric>();
+                if (Properties.Settings.Default.PvColSetting) metrics.Add(new OutMetric("ページビュー数", "ga:pageviews", "#,##0"));
+                if (Properties.Settings.Default.UsersColSetting) metrics.Add(new OutMetric("ユーザー数", "ga:users", "#,##0"));
+                if (Properties.Settings.Default.EntrancesColSetting) metrics.Add(new OutMetric("閲覧開始数", "ga:entrances", "#,##0"));
+                if (Properties.Settings.Default.BounceRateColSetting) metrics.Add(new OutMetric("直帰率", "ga:bounceRate", "0.00\"%\""));
+                if (Properties.Settings.Default.ExitRateColSetting) metrics.Add(new OutMetric("離脱率", "ga:exitRate", "0.00\"%\""));
+
+                var credential = GoogleCredential.FromFile(googleProjectFilePath)
+                                                 .CreateScoped(AnalyticsReportingService.Scope.AnalyticsReadonly);
+
+                var table = new List<string[]>();
+                table.Add(new[] { "URL", "ページタイトル", "更新日" }.Concat(metrics.Select(m => m.HeaderName)).ToArray());
+
+                using (var reportingService = new AnalyticsReportingService(new BaseClientService.Initializer
+                {
+                    HttpClientInitializer = credential,
+                    ApplicationName = "ReportingGA"
+                }))
+                {
+                    var dateRange = new DateRange
+                    {
+                        StartDate = StartDateTimePicker.Value.ToString("yyyy-MM-dd"),
+                        EndDate = EndDateTimePicker.Value.ToString("yyyy-MM-dd")
+                    };
+
+                    var reportRequest = getReportRequest(viewId, dateRange, dicFilteringURLs, dicFilteringChannel, false,
+                                                         metrics, Properties.Settings.Default.PageSize);
+                    var getReportsRequest = new GetReportsRequest { ReportRequests = new List<ReportRequest> { reportRequest } };
+                    var response = reportingService.Reports.BatchGet(getReportsRequest).Execute();
+
+                    // 該当なしの場合 Rows は null
+                    foreach (var row in response.Reports.First().Data.Rows ?? new List<ReportRow>())
+                    {
+                        var pagePath = row.Dimensions[0];
+                        var pageTitle = getPageTitle(viewId, dateRange, reportingService, pagePath);
+
+                        foreach (var exclusionTitle in exclusionTitles)
+                        {
+                            if (exclusionTitle.StartsWith("^"))
+                            {
+                                if (pageTitle.StartsWith(exclusionTitle.Substring(1))) pageTitle = pageTitle.Substring(exclusionTitle.Length - 1);
+                            }
+                            else if (exclusionTitle.EndsWith("$"))
+                            {
+                                var value = exclusionTitle.Substring(0, exclusionTitle.Length - 1);
+                                if (pageTitle.EndsWith(value)) pageTitle = pageTitle.Substring(0, pageTitle.Length - value.Length);
+                            }
+                            else
+                            {
+                                pageTitle = pageTitle.Replace(exclusionTitle, "");
+                            }
+                        }
+
+                        // null: getWebUpdateDate has told the user and restored the controls.
+                        var lastMod = getWebUpdateDate(domain + pagePath);
+                        if (lastMod == null)
+                        {
+                            updateMessageLabel("処理を中断しました。", Color.Red);
+                            return;
+                        }
+
+                        table.Add(new[] { domain + pagePath, pageTitle, lastMod }.Concat(row.Metrics[0].Values).ToArray());
+                    }
+                }
+
+                updateMessageLabel("ファイルを出力しています。", Color.Black);
+
+                if (TxtViewerRadioButton.Checked)
+                {
+                    File.WriteAllLines(outputFilePath, table.Select(cols => string.Join("\t", cols)), System.Text.Encoding.UTF8);
+                    System.Diagnostics.Process.Start("notepad.exe", "\"" + outputFilePath + "\"");
+                }
+                else
+                {
+                    var excelApp = new Excel.Application();
+                    var workbook = excelApp.Workbooks.Add();
+                    var sheet = (Excel.Worksheet)workbook.Worksheets[1];
+                    for (var r = 0; r < table.Count; r++)
+                    {
+                        for (var c = 0; c < table[r].Length; c++)
+                        {
+                            // Metric cells are numbers in their column's format.
+                            if (r > 0 && c >= 3)
+                            {
+                                sheet.Cells[r + 1, c + 1].Value2 = double.Parse(table[r][c], System.Globalization.CultureInfo.InvariantCulture);
+                                sheet.Cells[r + 1, c + 1].NumberFormat = metrics[c - 3].ExcelFormat;
+                            }
+                            else
+                            {
+                                sheet.Cells[r + 1, c + 1].Value2 = table[r][c];
+                            }
+                        }
+                    }
+                    excelApp.Visible = true;
+                }
+
+                updateMessageLabel("出力が完了しました。(" + (table.Count - 1) + "件)", Color.Black);
+                changeMode(true);
+            }
+            catch (Exception ex)
+            {
+                // Only the first line of the exception text is shown, as elsewhere in this file.
+                var cmesa = ex.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).FirstOrDefault();
+                MessageBox.Show("データを取得できませんでした。\r\n\r\n" + cmesa,
+                                "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                updateMessageLabel("エラーが発生しました。", Color.Red);
+                changeMode(true);
+                return;
+            }
+
+            if (Properties.Settings.Default.AutoExitSetting)
+            {
+                Application.Exit();
+            }
+        }
 
         /// <summary>
         /// ファイルが開かれていないかチェック
@@ -757,6 +919,7 @@ namespace EmailReportForGA
         {
             SettingForm form = new SettingForm();
             form.ShowDialog();
+            setTargetUrlComboBox();
         }
 
         private void オプション設定ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -779,6 +942,7 @@ namespace EmailReportForGA
         {
             SettingForm form = new SettingForm();
             form.ShowDialog(this);
+            setTargetUrlComboBox();
         }
     }
 }

@@ -165,7 +165,10 @@ namespace EmailReportForGA
                     MessageBox.Show(msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
-                System.IO.File.Move("ReportingGA.exe.Config", "ReportingGA.exe.config");
+                // On a case-blind file system this only renames by case; elsewhere only a file of
+                // the .Config name is moved.
+                if (System.IO.File.Exists("ReportingGA.exe.Config"))
+                    System.IO.File.Move("ReportingGA.exe.Config", "ReportingGA.exe.config");
             }
             catch (Exception ex)
             {
