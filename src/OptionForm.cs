@@ -608,7 +608,6 @@ namespace EmailReportForGA
             this.exclusionTitleDataGridView.AllowUserToOrderColumns = true;
             this.exclusionTitleDataGridView.AllowUserToResizeColumns = false;
             this.exclusionTitleDataGridView.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.exclusionTitleDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             this.exclusionTitleDataGridView.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
             this.exclusionTitleDataGridView.BackgroundColor = Color.Linen;
             this.exclusionTitleDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -616,6 +615,8 @@ namespace EmailReportForGA
             this.ignoreTitle,
             this.conditionColumn,
             this.delete});
+            // Set once the columns are in: Mono sizes each column as it is added and fails there.
+            this.exclusionTitleDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             gridCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             gridCellStyle.BackColor = SystemColors.Window;
             gridCellStyle.Font = new Font("Meiryo UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));

@@ -42,6 +42,12 @@ namespace EmailReportForGA
                 Console.WriteLine(ex.Message);
             };
 
+            // Mono keeps the .config it read first; this lets RefreshSection reread it, as on Windows.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                RefreshingConfigSystem.Install();
+            }
+
             Application.Run(new MainForm());
         }
     }

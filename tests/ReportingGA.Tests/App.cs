@@ -131,8 +131,13 @@ namespace EmailReportForGA.Tests
 
         public void Dispose()
         {
-            if (thread.IsAlive)
+            // Once the program has closed its window, the domain is unloaded without waiting: in a
+            // domain of its own, Mono does not always end the thread after Application.Exit.
+            if (thread.IsAlive && (bool)Run(_ => Application.OpenForms.Count > 0))
             {
+                // Dialogs are closed first: under Mono, Application.Exit does not end a modal loop.
+                while ((bool)Run(_ => Application.OpenForms.Cast<Form>().Where(f => f.Modal).Select(f => { f.Close(); return f; }).Any()))
+                    Thread.Sleep(100);
                 Run(_ => { Application.Exit(); return null; });
                 thread.Join(20000);
             }
