@@ -123,10 +123,8 @@ namespace EmailReportForGA.Tests
         /// <summary>Waits for a message box, closes it and returns its text.</summary>
         public string Message()
         {
-            string text = null;
             WaitFor(_ => CloseMessageBox() != null);
-            text = (string)Run(_ => AppDomain.CurrentDomain.GetData("message"));
-            return text;
+            return (string)Run(_ => AppDomain.CurrentDomain.GetData("message"));
         }
 
         public void Dispose()
