@@ -396,15 +396,15 @@ namespace EmailReportForGA
             //
             this.filterUrl.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.filterUrl.HeaderText = "URL";
-            this.filterUrl.MinimumWidth = 120;
+            this.filterUrl.MinimumWidth = 90;
             this.filterUrl.Name = "filterUrl";
             //
             // conditionColumn
             //
             this.conditionColumn.HeaderText = "条件";
-            this.conditionColumn.MinimumWidth = 100;
+            this.conditionColumn.MinimumWidth = 80;
             this.conditionColumn.Name = "conditionColumn";
-            this.conditionColumn.Width = 100;
+            this.conditionColumn.Width = 80;
             //
             // delete
             //

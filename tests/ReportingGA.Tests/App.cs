@@ -30,6 +30,8 @@ namespace EmailReportForGA.Tests
 
         static App()
         {
+            // The program's domains touch App too; the sample site is served from the test domain alone.
+            if (AppDomain.CurrentDomain.FriendlyName == "ReportingGA") return;
             var stubs = Dir;
             while (!Directory.Exists(Path.Combine(stubs, "stubs"))) stubs = Path.GetDirectoryName(stubs.TrimEnd('/'));
             stubs = Path.Combine(stubs, "stubs");
@@ -47,7 +49,8 @@ namespace EmailReportForGA.Tests
             {
                 UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
             });
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+            // xunit runs the tests in a domain of their own, unloaded when the run ends.
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => server.Kill();
             Site = "http://127.0.0.1:" + port;
             for (var i = 0; i < 100; i++)
             {
