@@ -107,7 +107,8 @@ namespace EmailReportForGA.Tests
             {
                 app.Run(_ => App.Click("MainForm", "ExecuteButton"));
                 Assert.StartsWith("更新日付を取得できません。", app.Message());
-                Assert.Equal("処理を中断しました。", app.Run(_ => App.Control<Label>("MainForm", "MessageLabel").Text));
+                // The program goes on once its message box has closed.
+                app.WaitFor(_ => App.Control<Label>("MainForm", "MessageLabel").Text == "処理を中断しました。");
                 Assert.Equal(true, app.Run(_ => App.Control<Button>("MainForm", "ExecuteButton").Enabled));
             }
             Assert.False(File.Exists(App.OutputPath));
