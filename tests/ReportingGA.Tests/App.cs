@@ -24,6 +24,7 @@ namespace EmailReportForGA.Tests
         public static readonly string ConfigPath = Path.Combine(Dir, "ReportingGA.exe.config");
         public static readonly string OutputPath = Path.Combine(Dir, @".\結果.txt");
         public static readonly string Site;
+        private const string ProgramDomain = "ReportingGA";
 
         private readonly AppDomain domain;
         private readonly Thread thread;
@@ -31,7 +32,7 @@ namespace EmailReportForGA.Tests
         static App()
         {
             // The program's domains touch App too; the sample site is served from the test domain alone.
-            if (AppDomain.CurrentDomain.FriendlyName == "ReportingGA") return;
+            if (AppDomain.CurrentDomain.FriendlyName == ProgramDomain) return;
             var stubs = Dir;
             while (!Directory.Exists(Path.Combine(stubs, "stubs"))) stubs = Path.GetDirectoryName(stubs.TrimEnd('/'));
             stubs = Path.Combine(stubs, "stubs");
@@ -83,7 +84,7 @@ namespace EmailReportForGA.Tests
         public App()
         {
             Environment.CurrentDirectory = Dir;
-            domain = AppDomain.CreateDomain("ReportingGA", null, new AppDomainSetup { ApplicationBase = Dir, ConfigurationFile = ConfigPath });
+            domain = AppDomain.CreateDomain(ProgramDomain, null, new AppDomainSetup { ApplicationBase = Dir, ConfigurationFile = ConfigPath });
             thread = new Thread(() => domain.ExecuteAssembly(Path.Combine(Dir, "ReportingGA.exe")));
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
