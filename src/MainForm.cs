@@ -55,9 +55,8 @@ namespace EmailReportForGA
             #region 【config checker】
             var configName = Path.GetFileName(Assembly.GetEntryAssembly().Location) + ".config";
 
-            // The config name is relative, so this checks the current working directory, not the
-            // exe's directory.
-            if (!File.Exists(configName))
+            // The config is looked for beside the exe, whatever the working directory.
+            if (!File.Exists(Assembly.GetEntryAssembly().Location + ".config"))
             {
                 MessageBox.Show(configName + "が存在しません。\r\n最新のファイルをvectorからダウンロードし直してください。\r\n" +
                                 "処理を終了します。\r\n\r\n",
@@ -138,9 +137,11 @@ namespace EmailReportForGA
 
             #region 【前回設定された情報】
             // These saved indices are applied after the combo boxes are filled. An index past the
-            // item count makes the setter throw, and this line is outside the try block above.
-            TargetUrlComboBox.SelectedIndex = Properties.Settings.Default.TargetUrlSetting;
-            TargetChannelComboBox.SelectedIndex = Properties.Settings.Default.TargetChannelSetting;
+            // item count (the list was shortened since) leaves the first item selected.
+            if (Properties.Settings.Default.TargetUrlSetting < TargetUrlComboBox.Items.Count)
+                TargetUrlComboBox.SelectedIndex = Properties.Settings.Default.TargetUrlSetting;
+            if (Properties.Settings.Default.TargetChannelSetting < TargetChannelComboBox.Items.Count)
+                TargetChannelComboBox.SelectedIndex = Properties.Settings.Default.TargetChannelSetting;
 
             if (Properties.Settings.Default.ViewerSetting == TxtViewerRadioButton.Name)
             {
@@ -206,8 +207,7 @@ namespace EmailReportForGA
             #region 【ファイル存在確認】
             string 現在のディレクトリ = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             // Exactly one *.json file must sit beside the executable. Zero or several end the
-            // program, and only the file name is kept, so later use resolves it against the
-            // working directory.
+            // program.
             var jsonFiles = Directory.GetFileSystemEntries(現在のディレクトリ, "*.json");
 
             if (jsonFiles.Length == 0)
@@ -226,8 +226,8 @@ namespace EmailReportForGA
                 Environment.Exit(0);
             }
 
-            // Only the file name is stored, not the full path.
-            googleProjectFilePath = Path.GetFileName(jsonFiles[0]);
+            // The full path is kept, so the credential is found whatever the working directory.
+            googleProjectFilePath = jsonFiles[0];
             #endregion
         }
 
@@ -919,6 +919,7 @@ namespace EmailReportForGA
         {
             SettingForm form = new SettingForm();
             form.ShowDialog();
+            form.Dispose();
             setTargetUrlComboBox();
         }
 
@@ -926,11 +927,13 @@ namespace EmailReportForGA
         {
             OptionForm form = new OptionForm();
             form.ShowDialog();
+            form.Dispose();
         }
         private void ヘルプToolStripMenuItem_Click(object sender, EventArgs e)
         {
             AboutForm form = new AboutForm();
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void 終了ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -942,6 +945,7 @@ namespace EmailReportForGA
         {
             SettingForm form = new SettingForm();
             form.ShowDialog(this);
+            form.Dispose();
             setTargetUrlComboBox();
         }
     }

@@ -105,8 +105,8 @@ namespace EmailReportForGA
             // フォームサイズ固定
             MaximumSize = Size;
             MinimumSize = Size;
-            MaximizeBox = !MaximizeBox;
-            MinimizeBox = !MinimizeBox;
+            MaximizeBox = false;
+            MinimizeBox = false;
         }
 
         // 保存して閉じるボタン押下時の動作
@@ -166,9 +166,10 @@ namespace EmailReportForGA
                 }
 
                 // On a case-blind file system this only renames by case; elsewhere only a file of
-                // the .Config name is moved.
-                if (System.IO.File.Exists("ReportingGA.exe.Config"))
-                    System.IO.File.Move("ReportingGA.exe.Config", "ReportingGA.exe.config");
+                // the .Config name is moved. Both names are in the exe's folder.
+                var exeFolder = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+                if (System.IO.File.Exists(System.IO.Path.Combine(exeFolder, "ReportingGA.exe.Config")))
+                    System.IO.File.Move(System.IO.Path.Combine(exeFolder, "ReportingGA.exe.Config"), System.IO.Path.Combine(exeFolder, "ReportingGA.exe.config"));
             }
             catch (Exception ex)
             {
@@ -257,7 +258,8 @@ namespace EmailReportForGA
                             return msg;
                         }
 
-                        value = dgv[valueColNo, row.Index].Value.ToString();
+                        // A backslash is doubled, so that the Regex.Unescape on reading gives it back.
+                        value = dgv[valueColNo, row.Index].Value.ToString().Replace("\\", "\\\\");
                         // A row with no condition is saved as a plain "contains" entry, with no
                         // "^" or "$" marker.
                         if (string.IsNullOrEmpty(dgv[addCharColNo, row.Index].Value as string))

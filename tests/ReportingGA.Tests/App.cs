@@ -81,9 +81,9 @@ namespace EmailReportForGA.Tests
             File.WriteAllText(ConfigPath, config.Replace(from, to));
         }
 
-        public App()
+        public App(string workingFolder = null)
         {
-            Environment.CurrentDirectory = Dir;
+            Environment.CurrentDirectory = workingFolder ?? Dir;
             domain = AppDomain.CreateDomain(ProgramDomain, null, new AppDomainSetup { ApplicationBase = Dir, ConfigurationFile = ConfigPath });
             thread = new Thread(() => domain.ExecuteAssembly(Path.Combine(Dir, "ReportingGA.exe")));
             thread.SetApartmentState(ApartmentState.STA);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -33,14 +34,18 @@ namespace EmailReportForGA.Tests
 
                 app.Run(_ =>
                 {
+                    // The URL list holds one filter: a choice past it, left from a longer list, is dropped.
+                    Properties.Settings.Default.TargetUrlSetting = 1;
                     Properties.Settings.Default.TargetChannelSetting = 7;
                     Properties.Settings.Default.ViewerSetting = "ExcelViewerRadioButton";
                     Properties.Settings.Default.Save();
                     return null;
                 });
             }
-            using (var app = new App())
+            // The config and the credential are found beside the exe, whatever the working folder.
+            using (var app = new App(Path.GetTempPath()))
             {
+                Assert.Equal(0, app.Run(_ => App.Control<ComboBox>("MainForm", "TargetUrlComboBox").SelectedIndex));
                 Assert.Equal("Email", app.Run(_ => App.Control<ComboBox>("MainForm", "TargetChannelComboBox").SelectedItem));
                 Assert.Equal(true, app.Run(_ => App.Control<RadioButton>("MainForm", "ExcelViewerRadioButton").Checked));
             }

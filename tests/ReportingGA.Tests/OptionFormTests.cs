@@ -47,10 +47,11 @@ namespace EmailReportForGA.Tests
                     rows[0].Cells["ignoreTitle"].Value = "サンプル商店 | ";
                     rows.Add(" | サンプル商店", "で終わる", "削除");
                     rows.Add("セール", "を含む", "削除");
+                    rows.Add(@"\d", "を含む", "削除");
                     return App.Click("OptionForm", "SaveButton");
                 });
                 app.WaitFor(_ => App.Form("OptionForm") == null);
-                Assert.Contains("key=\"ExclusionPageTitle\" value=\"[^サンプル商店 | ][ | サンプル商店$][セール]\"", File.ReadAllText(App.ConfigPath));
+                Assert.Contains("key=\"ExclusionPageTitle\" value=\"[^サンプル商店 | ][ | サンプル商店$][セール][\\\\d]\"", File.ReadAllText(App.ConfigPath));
                 app.Run(_ => { Properties.Settings.Default.Reload(); return null; });
                 Assert.Equal(new object[] { true, true, false, false, true, 5, true }, app.Run(_ => new object[]
                 {
@@ -61,7 +62,7 @@ namespace EmailReportForGA.Tests
                 }));
 
                 Open(app);
-                Assert.Equal(new[] { "サンプル商店 | |で始まる", " | サンプル商店|で終わる", "セール|を含む" }, app.Run(Exclusions));
+                Assert.Equal(new[] { "サンプル商店 | |で始まる", " | サンプル商店|で終わる", "セール|を含む", @"\d|を含む" }, app.Run(Exclusions));
                 Assert.Equal(new object[] { "5", true }, app.Run(_ => new object[]
                 {
                     App.Control<TextBox>("OptionForm", "pageSizeTextBox").Text,

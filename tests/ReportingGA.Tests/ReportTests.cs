@@ -30,7 +30,9 @@ namespace EmailReportForGA.Tests
         [Fact]
         public void TheTextReportHasARowForEachPageOfTheSample()
         {
-            using (var app = new App())
+            // From another working folder, where the report is written.
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            using (var app = new App(folder))
             {
                 Assert.Equal("出力が完了しました。(6件)", Start(app));
             }
@@ -42,7 +44,7 @@ namespace EmailReportForGA.Tests
                 Row("/products/matcha-set.html", "サンプル商店 | 抹茶セット", "50\t43\t44"),
                 Row("/news/new-store.html", "新店舗オープンのお知らせ | サンプル商店", "28\t27\t67.8571428571429"),
                 Row("/contact.html", "サンプル商店 | お問い合わせ", "17\t29\t41.1764705882353")
-            }), File.ReadAllLines(App.OutputPath));
+            }), File.ReadAllLines(Path.Combine(folder, @".\結果.txt")));
         }
 
         [Fact]
