@@ -168,8 +168,9 @@ namespace EmailReportForGA
                 // On a case-blind file system this only renames by case; elsewhere only a file of
                 // the .Config name is moved. Both names are in the exe's folder.
                 var exeFolder = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
-                if (System.IO.File.Exists(System.IO.Path.Combine(exeFolder, "ReportingGA.exe.Config")))
-                    System.IO.File.Move(System.IO.Path.Combine(exeFolder, "ReportingGA.exe.Config"), System.IO.Path.Combine(exeFolder, "ReportingGA.exe.config"));
+                var upperCaseConfig = System.IO.Path.Combine(exeFolder, "ReportingGA.exe.Config");
+                if (System.IO.File.Exists(upperCaseConfig))
+                    System.IO.File.Move(upperCaseConfig, System.IO.Path.Combine(exeFolder, "ReportingGA.exe.config"));
             }
             catch (Exception ex)
             {
