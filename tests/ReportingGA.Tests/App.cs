@@ -87,6 +87,9 @@ namespace EmailReportForGA.Tests
             domain = AppDomain.CreateDomain(ProgramDomain, null, new AppDomainSetup { ApplicationBase = Dir, ConfigurationFile = ConfigPath });
             thread = new Thread(() => domain.ExecuteAssembly(Path.Combine(Dir, "ReportingGA.exe")));
             thread.SetApartmentState(ApartmentState.STA);
+            // Where Mono leaves the program's thread in its message loop (see Dispose), a background
+            // thread does not keep the test run from ending.
+            thread.IsBackground = true;
             thread.Start();
             WaitFor(_ => Application.OpenForms.OfType<MainForm>().Any(f => f.IsHandleCreated));
         }
