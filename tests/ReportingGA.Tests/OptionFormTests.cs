@@ -70,11 +70,19 @@ namespace EmailReportForGA.Tests
                 }));
                 app.Run(_ => App.Click("OptionForm", "CancelButton"));
                 app.WaitFor(_ => App.Form("OptionForm") == null);
-
-                // The report: the chosen columns, by users, five rows, titles without the exclusions;
-                // then the program closes its window and ends.
-                app.Run(_ => App.Click("MainForm", "ExecuteButton"));
-                app.WaitFor(_ => Application.OpenForms.Count == 0);
+            }
+            // The report from the next start: the chosen columns, by users, five rows, titles without
+            // the exclusions; then the program closes its window and ends. (Run in a test's domain,
+            // Mono sometimes leaves the program in its message loop when it exits after a dialog.)
+            using (var app = new App())
+            {
+                app.Run(_ =>
+                {
+                    // Mono saved the viewer choice, untouched, as empty, which restores Excel.
+                    App.Control<RadioButton>("MainForm", "TxtViewerRadioButton").Checked = true;
+                    return App.Click("MainForm", "ExecuteButton");
+                });
+                Assert.True(app.Ended());
             }
             var lines = File.ReadAllLines(App.OutputPath);
             Assert.Equal("URL\tページタイトル\t更新日\tページビュー数\tユーザー数\t閲覧開始数\t直帰率", lines[0]);

@@ -96,8 +96,9 @@ namespace EmailReportForGA.Tests
                 Assert.StartsWith("データを取得できませんでした。", message);
                 // The first line of a GoogleApiException's text names the service.
                 Assert.EndsWith("\r\n\r\nThe service analyticsreporting has thrown an exception.", message);
+                // The program goes on once its message box has closed.
+                app.WaitFor(_ => App.Control<Label>("MainForm", "MessageLabel").Text == "エラーが発生しました。");
                 Assert.Equal(true, app.Run(_ => App.Control<Button>("MainForm", "ExecuteButton").Enabled));
-                Assert.Equal("エラーが発生しました。", app.Run(_ => App.Control<Label>("MainForm", "MessageLabel").Text));
             }
         }
 
