@@ -1,13 +1,5 @@
 using System;
-using System.Net.Mail;
-using Google.Apis.Util.Store;
-using Google.Apis.Auth.OAuth2;
-using Google.Apis.Services;
-using Google.Apis.AnalyticsReporting.v4;
-using Google.Apis.AnalyticsReporting.v4.Data;
-using Newtonsoft.Json;
 using System.Windows.Forms;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 
 namespace EmailReportForGA
 {
