@@ -33,7 +33,7 @@ namespace EmailReportForGA
             this.StartDateTimePicker = new System.Windows.Forms.DateTimePicker();
             this.EndDateTimePicker = new System.Windows.Forms.DateTimePicker();
             this.StartLabel = new System.Windows.Forms.Label();
-            this.EndLLabel = new System.Windows.Forms.Label();
+            this.EndLabel = new System.Windows.Forms.Label();
             this.ExecuteButton = new System.Windows.Forms.Button();
             this.MessageLabel = new System.Windows.Forms.Label();
             this.ConnectLabel = new System.Windows.Forms.Label();
@@ -92,16 +92,16 @@ namespace EmailReportForGA
             this.StartLabel.TabIndex = 2;
             this.StartLabel.Text = "開始日";
             // 
-            // EndLLabel
+            // EndLabel
             // 
-            this.EndLLabel.AutoSize = true;
-            this.EndLLabel.Font = new System.Drawing.Font("Meiryo UI", 10.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.EndLLabel.Location = new System.Drawing.Point(256, 49);
-            this.EndLLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.EndLLabel.Name = "EndLLabel";
-            this.EndLLabel.Size = new System.Drawing.Size(61, 22);
-            this.EndLLabel.TabIndex = 3;
-            this.EndLLabel.Text = "終了日";
+            this.EndLabel.AutoSize = true;
+            this.EndLabel.Font = new System.Drawing.Font("Meiryo UI", 10.2F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.EndLabel.Location = new System.Drawing.Point(256, 49);
+            this.EndLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.EndLabel.Name = "EndLabel";
+            this.EndLabel.Size = new System.Drawing.Size(61, 22);
+            this.EndLabel.TabIndex = 3;
+            this.EndLabel.Text = "終了日";
             // 
             // ExecuteButton
             // 
@@ -369,7 +369,7 @@ namespace EmailReportForGA
             this.Controls.Add(this.CloseButton);
             this.Controls.Add(this.ConnectLabel);
             this.Controls.Add(this.ExecuteButton);
-            this.Controls.Add(this.EndLLabel);
+            this.Controls.Add(this.EndLabel);
             this.Controls.Add(this.StartLabel);
             this.Controls.Add(this.EndDateTimePicker);
             this.Controls.Add(this.StartDateTimePicker);
@@ -397,7 +397,7 @@ namespace EmailReportForGA
         private System.Windows.Forms.DateTimePicker StartDateTimePicker;
         private System.Windows.Forms.DateTimePicker EndDateTimePicker;
         private System.Windows.Forms.Label StartLabel;
-        private System.Windows.Forms.Label EndLLabel;
+        private System.Windows.Forms.Label EndLabel;
         private System.Windows.Forms.Label MessageLabel;
         private System.Windows.Forms.Label ConnectLabel;
         private System.Windows.Forms.Button ExecuteButton;

@@ -26,7 +26,7 @@ namespace EmailReportForGA
          * StartDateTimePicker...カレンダーで指定された開始日を表示
          * EndDateTimePicker...カレンダーで指定された終了日を表示
          * StartLabel...開始日を入力してください
-         * EndLLabel...終了日を入力してください
+         * EndLabel...終了日を入力してください
          * TargetUrlComboBox...対象URLを選択
          * TargetChannelComboBox...対象チャネルを選択
          * MessageLabel...現在の処理をメッセージ表示
@@ -110,18 +110,18 @@ namespace EmailReportForGA
 
                 #endregion
             }
-            catch (Exception c)
+            catch (Exception ex)
             {
                 configName = Path.GetFileName(Assembly.GetEntryAssembly().Location) + ".config";
-                var cmsg = c.ToString();
+                var exceptionText = ex.ToString();
                 // Only the first line of the exception text is shown, which is the type and
                 // message without the stack trace.
-                var cmesa = cmsg.Split(new[] { Environment.NewLine }, StringSplitOptions.None).FirstOrDefault();
+                var firstLine = exceptionText.Split(new[] { Environment.NewLine }, StringSplitOptions.None).FirstOrDefault();
 
                 MessageBox.Show(configName + "が存在しないか、内容が古いです。\r\n" +
                                 "最新のファイルをvectorからダウンロードし、設定内容を移行してください。\r\n" +
                                 "処理を終了します。\r\n\r\n" +
-                                cmesa,
+                                firstLine,
                                 "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 Environment.Exit(0);
@@ -205,10 +205,10 @@ namespace EmailReportForGA
             #endregion
 
             #region 【ファイル存在確認】
-            string 現在のディレクトリ = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            string exeFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             // Exactly one *.json file must sit beside the executable. Zero or several end the
             // program.
-            var jsonFiles = Directory.GetFileSystemEntries(現在のディレクトリ, "*.json");
+            var jsonFiles = Directory.GetFileSystemEntries(exeFolder, "*.json");
 
             if (jsonFiles.Length == 0)
             {
@@ -394,8 +394,8 @@ namespace EmailReportForGA
             catch (Exception ex)
             {
                 // Only the first line of the exception text is shown, as elsewhere in this file.
-                var cmesa = ex.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).FirstOrDefault();
-                MessageBox.Show("データを取得できませんでした。\r\n\r\n" + cmesa,
+                var firstLine = ex.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).FirstOrDefault();
+                MessageBox.Show("データを取得できませんでした。\r\n\r\n" + firstLine,
                                 "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 updateMessageLabel("エラーが発生しました。", Color.Red);
                 changeMode(true);
@@ -443,15 +443,15 @@ namespace EmailReportForGA
 
         private String getWebUpdateDate(String url)
         {
-            Uri domain = new Uri(url);
-            HttpWebRequest web = (HttpWebRequest)WebRequest.Create(domain);
+            Uri uri = new Uri(url);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
             HttpWebResponse res = null;
 
             string lastMod = "";
 
             try
             {
-                res = (HttpWebResponse)web.GetResponse();
+                res = (HttpWebResponse)request.GetResponse();
 
                 #region 【最終更新年月日をlastMod】
                 // The Last-Modified header is parsed with the current culture and reduced to a
@@ -460,10 +460,10 @@ namespace EmailReportForGA
                 lastMod = DateTime.Parse(res.Headers["Last-Modified"]).ToString("yyyy/MM/dd");
                 #endregion
             }
-            catch (Exception res_catch)
+            catch (Exception ex)
             {
                 MessageBox.Show("更新日付を取得できません。\r\n" +
-                                url + "処理を終了します。 \r\n\r\n" + res_catch,
+                                url + "処理を終了します。 \r\n\r\n" + ex,
                                 "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // On failure the controls are re-enabled before null is returned, so callers must
                 // treat null as already handled.
@@ -478,10 +478,10 @@ namespace EmailReportForGA
             return lastMod;
         }
         private ReportRequest getReportRequest(String viewId, DateRange dateRange,
-                                               Dictionary<string, string> dicLangConfig,
+                                               Dictionary<string, string> dicUrlConfig,
                                                Dictionary<string, string> dicChannelConfig,
-                                               bool PageTitleFlg, 
-                                               List<OutMetric> MetricsList, int pageSize)
+                                               bool pageTitleFlg, 
+                                               List<OutMetric> outMetrics, int pageSize)
         {
             List<Dimension> dimensions = new List<Dimension>();
 
@@ -491,7 +491,7 @@ namespace EmailReportForGA
                 new Dimension { Name = "ga:pagePath" }
                 );
 
-            if (PageTitleFlg)
+            if (pageTitleFlg)
             {
                 dimensions.Add(
                     new Dimension { Name = "ga:pageTitle" }
@@ -505,7 +505,7 @@ namespace EmailReportForGA
 
             // The selected combo text is the dictionary key, so the combo items and this
             // dictionary must come from the same config list.
-            var filteringURLs = dicLangConfig[this.TargetUrlComboBox.SelectedItem.ToString()];
+            var filteringURLs = dicUrlConfig[this.TargetUrlComboBox.SelectedItem.ToString()];
 
             // An empty channel value means no channel restriction. Otherwise a second clause is
             // added, and separate clauses are combined with AND by the reporting API.
@@ -553,10 +553,10 @@ namespace EmailReportForGA
             //メトリクス
             var metricsList = new List<Metric>();
 
-            for (int i = 0; i < MetricsList.Count; i++)
+            for (int i = 0; i < outMetrics.Count; i++)
             {
                 metricsList.Add(
-                    new Metric { Expression = MetricsList[i].Metric }
+                    new Metric { Expression = outMetrics[i].Metric }
                     );
             }
 
@@ -662,7 +662,7 @@ namespace EmailReportForGA
             #endregion
 
             #region 【並び順】
-            var orderBys = new OrderBy
+            var orderBy = new OrderBy
             { FieldName = "ga:pageviews", SortOrder = "DESCENDING" };
             #endregion
 
@@ -673,7 +673,7 @@ namespace EmailReportForGA
                 Dimensions = dimensions,
                 Metrics = metricsList,
                 DimensionFilterClauses = new List<DimensionFilterClause>() { dimensionFilterClause },
-                OrderBys = new List<OrderBy>() { orderBys },
+                OrderBys = new List<OrderBy>() { orderBy },
                 ViewId = ConfigurationManager.AppSettings["ViewId"]
             };
             #endregion

@@ -195,9 +195,9 @@ namespace EmailReportForGA
             {
                 // 例外の1行目のみ表示
                 var fullError = ex.ToString();
-                var mstLines = fullError.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
-                var fastLine = mstLines.FirstOrDefault();
-                MessageBox.Show("保存できませんでした。\r\n\r\n" + fastLine, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                var lines = fullError.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+                var firstLine = lines.FirstOrDefault();
+                MessageBox.Show("保存できませんでした。\r\n\r\n" + firstLine, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
