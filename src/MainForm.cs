@@ -96,9 +96,7 @@ namespace EmailReportForGA
                 setTargetUrlComboBox();
 
                 //フィルター取込
-                Dictionary<string, string> dicFilteringChannel = new Dictionary<string, string>();
-
-                dicFilteringChannel = changeConfigToDictionary("FilteringChannel", false);
+                Dictionary<string, string> dicFilteringChannel = changeConfigToDictionary("FilteringChannel", false);
 
                 foreach (var name in dicFilteringChannel.Keys)
                 {
@@ -112,7 +110,6 @@ namespace EmailReportForGA
             }
             catch (Exception ex)
             {
-                configName = Path.GetFileName(Assembly.GetEntryAssembly().Location) + ".config";
                 var exceptionText = ex.ToString();
                 // Only the first line of the exception text is shown, which is the type and
                 // message without the stack trace.
@@ -186,18 +183,13 @@ namespace EmailReportForGA
             this.MinimizeBox = !MinimizeBox;//最小化ボックスを無効化
 
             #region 【バックグラウンド】
-            // This local form is never shown. The tray Help item goes through openAboutForm, which
-            // keeps its own single instance.
-            AboutForm AboutForm = new AboutForm();
-            AboutForm.ShowInTaskbar = false;
+            // The tray Help item goes through openAboutForm, which keeps its own single instance.
             notifyIcon.ContextMenu = new ContextMenu(new[] {
                     new MenuItem("ヘルプ", (s, e) => {
                     openAboutForm();
                     }),
     
-                    new MenuItem("-", (s, e) => {
-                        new ToolStripSeparator();
-                    }),
+                    new MenuItem("-"),
                     new MenuItem("終了", (s, e) => {
                     Application.Exit();
                     })
@@ -235,11 +227,9 @@ namespace EmailReportForGA
         private void setTargetUrlComboBox()
         {
             TargetUrlComboBox.Items.Clear();
-            Dictionary<string, string> dicFilteringURLs = new Dictionary<string, string>();
-
             // Passing false suppresses the duplicate-name and missing-key dialogs, so
             // duplicate names are silently dropped and the first entry wins.
-            dicFilteringURLs = changeConfigToDictionary("FilteringURLs", false);
+            Dictionary<string, string> dicFilteringURLs = changeConfigToDictionary("FilteringURLs", false);
 
             foreach (var name in dicFilteringURLs.Keys)
             {
@@ -500,7 +490,6 @@ namespace EmailReportForGA
             #endregion
 
             #region 【Dimensions Filter】
-            var dimensionFilterClause = new DimensionFilterClause();
             var filters = new List<DimensionFilterClause>();
 
             // The selected combo text is the dictionary key, so the combo items and this
@@ -761,8 +750,6 @@ namespace EmailReportForGA
         // Dictionaryの変換した
         public static String changeDictionaryToConfig(String configName, Dictionary<string, string> dic)
         {
-            String fileName = Path.GetFileName(Assembly.GetEntryAssembly().Location);
-
             var jsonStr = ConfigurationManager.AppSettings[configName];
 
             try

@@ -326,7 +326,6 @@ namespace EmailReportForGA
         {
             try
             {
-                var dgv = (DataGridView)sender;
                 // New rows default to the "contains" condition and get the delete button's label.
                 e.Row.Cells["conditionColumn"].Value = urlFilterComboInclude;
 
