@@ -747,7 +747,7 @@ namespace EmailReportForGA
             return dic;
         }
 
-        // Dictionaryの変換した
+        // DictionaryからConfigに設定を変換
         public static String changeDictionaryToConfig(String configName, Dictionary<string, string> dic)
         {
             var jsonStr = ConfigurationManager.AppSettings[configName];
